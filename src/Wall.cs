@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Wall : MonoBehaviour {
+
+	void OnColliderEnter ( Collider col ) {
+		print (col.name);
+	}
+}
