@@ -36,6 +36,11 @@ public class SoundManager {
 	}
 
 	//音を再生する
+	public static AudioSource PlayAudioClip( SoundType sound_type, Vector3 position )
+	{
+		return PlayAudioClip( GetSound(sound_type), position, 1, -1 );
+	}
+
 	public static AudioSource PlayAudioClip( SoundType sound_type, Vector3 position, float volume )
 	{
 		return PlayAudioClip( GetSound(sound_type), position, volume, -1 );

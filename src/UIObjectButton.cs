@@ -53,6 +53,11 @@ public class UIObjectButton : MonoBehaviour {
 		Destroy( this.gameObject );
 	}
 
+	public void SetCallBack( CallBack func )
+	{
+		SetCallBack( func, null );
+	}
+
 	public void SetCallBack( CallBack func, object[] args )
 	{
 		print( func );
