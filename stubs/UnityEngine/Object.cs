@@ -14,6 +14,7 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject copy = ((GameObject)original).Copy(null);
+            copy.name += "(Clone)";
             copy.transform.position = position;
             return copy;
         }
