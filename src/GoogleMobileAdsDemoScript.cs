@@ -174,6 +174,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
     public void HandleInterstitialClosed(object sender, EventArgs args)
     {
         MonoBehaviour.print("HandleInterstitialClosed event received");
+        this.interstitial.Destroy();
         RequestInterstitial();
     }
 

@@ -61,6 +61,10 @@ namespace GoogleMobileAds.Common
             listener.FireAdClosed();
         }
 
-        public void DestroyInterstitial() => loaded = false;
+        public void DestroyInterstitial()
+        {
+            loaded = false;
+            Console.WriteLine("Interstitial " + adUnitId + " destroyed");
+        }
     }
 }

@@ -53,5 +53,7 @@ namespace GoogleMobileAds.Api
         public bool IsLoaded() => client.IsLoaded();
 
         public void Show() => client.ShowInterstitial();
+
+        public void Destroy() => client.DestroyInterstitial();
     }
 }
