@@ -3,7 +3,7 @@ using GoogleMobileAds.Common;
 using UnityEngine;
 using Xunit;
 
-// One test a job of shared/JOBS.md, through the scene as the example builds it.
+// One test for each thing the game does, through the scene as the example builds it.
 public class JobTests : SceneTest
 {
     [Fact]
